@@ -1,0 +1,148 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.ComponentModel;
+using System.Windows.Forms;
+using PABCSystem;
+using OpenGL;
+using GData;
+using Data;
+
+
+namespace Data
+{
+  public class GraphField : System.Windows.Forms.PictureBox
+	{
+    internal System.ComponentModel.IContainer components;
+    internal System.Windows.Forms.Timer timer;
+
+    public void VoidGraphField()
+    {
+      
+    }
+
+    internal void TimerTick(object sender, System.EventArgs e)
+    {
+			try
+			{
+
+				OpenGL.OpenGL.glClearColor(0, 0, 0, 0);
+				OpenGL.OpenGL.glClear(0x00004000 | 0x00000100);  //GL_COLOR_BUFFER_BIT | GL_DEPTH_BUFFER_BIT
+
+        // Rotations are pushed and popped so they do not pile up on the gluLookAt view between
+        // ticks.
+        Data.MouseStay();
+        OpenGL.OpenGL.glPushMatrix();
+        OpenGL.OpenGL.glRotatef(Camera.RotX, 1f, 0f, 0f);
+        OpenGL.OpenGL.glRotatef(Camera.RotY, 0f, 1f, 0f);
+
+
+        HPoint p = new HPoint();
+        OpenGL.OpenGL.glBegin((uint)(0x0007));  // GL_QUADS
+        p.VoidInitHPoint();
+        // xPrev starts at the last column, so the first quad strip joins the last column to column
+        // 0 and closes the seam.
+        int xPrev = World.HMapW - 1;
+        for (int x = 0; x < World.HMapW; ++x)
+        {
+          // Each quad spans rows y-1 and y, so y starts at 1 and stops at HMapH.
+          for (int y = 1; y <= World.HMapH; ++y)
+          {
+            p = World.HMap[xPrev, y - 1];
+            OpenGL.OpenGL.glColor3f((float)p.cr, (float)p.cg, (float)p.cb);
+            OpenGL.OpenGL.glVertex3f((float)p.X, (float)p.Y, (float)p.Z);
+
+            p = World.HMap[xPrev, y];
+            OpenGL.OpenGL.glColor3f((float)p.cr, (float)p.cg, (float)p.cb);
+            OpenGL.OpenGL.glVertex3f((float)p.X, (float)p.Y, (float)p.Z);
+
+            p = World.HMap[x, y];
+            OpenGL.OpenGL.glColor3f((float)p.cr, (float)p.cg, (float)p.cb);
+            OpenGL.OpenGL.glVertex3f((float)p.X, (float)p.Y, (float)p.Z);
+
+            p = World.HMap[x, y - 1];
+            OpenGL.OpenGL.glColor3f((float)p.cr, (float)p.cg, (float)p.cb);
+            OpenGL.OpenGL.glVertex3f((float)p.X, (float)p.Y, (float)p.Z);
+          }
+          xPrev = x;
+        }
+        OpenGL.OpenGL.glEnd();
+        
+				OpenGL.OpenGL.glPopMatrix();
+
+				OpenGL.OpenGL.glFlush();
+
+				OpenGL.OpenGL.SwapBuffers(Data._hdc);
+				// The high bit of the key state means the key is down. The screenshot is rewritten
+				// on every tick while PrintScreen is held.
+				if (Data.GetKeyState((0x2C)) / 128 == 1)
+				{
+
+					Bitmap B = new Bitmap(GData.GData.WW, GData.GData.WH);
+					Graphics G = Graphics.FromImage(B); ;
+
+					// The copy starts at screen origin (0,0), not at this control's position.
+					G.CopyFromScreen(0, 0, 0, 0, B.Size);
+					B.Save("Screen.bmp");
+
+				}
+				// Left Ctrl and R together rebuild the planet. This repeats on every tick while
+				// both keys stay down.
+				if ((Data.GetKeyState((0xA2)) >> 7 == 1) && (Data.GetKeyState((0x52)) >> 7 == 1)){
+					World.SetUp();
+				}
+			}
+			catch(Exception er)
+			{
+				// The error is logged and swallowed so the timer keeps firing.
+				PABCSystem.PABCSystem.Writeln(er);
+			}
+    }
+		internal GraphField(int x,int y,int w,int h,int I) {
+			VoidGraphField();
+			this.Left = x;
+			this.Top = y;
+			this.Width = w;
+			this.Height = h;
+			this.components = new System.ComponentModel.Container();
+			this.timer = new System.Windows.Forms.Timer(this.components);
+			this.SuspendLayout();
+			this.timer.Enabled = true;
+			this.timer.Interval = I;
+			Data._hdc = OpenGL.OpenGL.GetDC((uint)this.Handle.ToInt32());
+			OpenGL.OpenGL.OpenGLInit(this.Handle);
+			OpenGL.OpenGL.glEnable((uint)0x0BE2);  // GL_BLEND
+			OpenGL.OpenGL.glBlendFunc((uint)0x0302, (uint)0x0303 );  //  GL_SRC_ALPHA , GL_ONE_MINUS_SRC_ALPHA
+			OpenGL.OpenGL.glEnable((uint)0x0B71);  // GL_DEPTH_TEST
+			OpenGL.OpenGL.glDepthFunc((uint)0x0203);  // GL_LEQUAL
+			OpenGL.OpenGL.glClearDepth(1.0f);         
+			OpenGL.OpenGL.glHint((uint)0x0C50, (uint)0x1102);  // hint  Perspective Calculations
+			OpenGL.OpenGL.glMatrixMode((uint)0x1701);   //GL_PROJECTION
+			OpenGL.OpenGL.glLoadIdentity();
+					
+			OpenGL.OpenGL.glViewport(0, 0, this.Width, this.Height);
+			// The far plane is double.MaxValue, so the depth range is effectively unbounded.
+			OpenGL.OpenGL.gluPerspective(45.0f, (double)this.Width / (double)this.Height, 0.1, double.MaxValue );
+
+			OpenGL.OpenGL.glMatrixMode( (uint)0x1700);   //  GL_MODELVIEW
+			OpenGL.OpenGL.glLoadIdentity();
+
+			// The camera sits Camera.Scale units out on +Z. Scale is read only here, so later
+			// changes do not move the view.
+			OpenGL.OpenGL.gluLookAt(  0, 0, Camera.Scale,  
+									  0, 0, 0,
+									  0, 1, 0);
+
+      // The cursor is placed at the centre of the GData.GData.WW by GData.GData.WH area.
+      System.Windows.Forms.Cursor.Position = new System.Drawing.Point(GData.GData.WW / 2, GData.GData.WH/ 2);
+      this.Cursor.Dispose();
+
+			timer.Tick += new System.EventHandler(this.TimerTick);
+		}
+		protected internal GraphField()
+		{
+			VoidGraphField();
+		}
+	}
+
+}

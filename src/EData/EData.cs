@@ -1,0 +1,33 @@
+namespace EData
+{
+    [EarthFactoryAttribute]
+    public class EData
+    {
+
+        /// <summary>
+        /// Radius 3000, with five detail levels from coarsest to finest.
+        /// </summary>
+        public static PData.Planet GetNewEarth()
+        {
+            float r = 3000;
+            float h = 2700;
+            float extent = 3000;
+            var items = default(PData.IPlanetCreationData[]);
+            var levelCount = (5);
+            System.Array.Resize(ref items, levelCount);
+            items[0] = new EData_implementation______.EarthLvl0();
+            items[1] = new EData_implementation______.EarthLvl1();
+            items[2] = new EData_implementation______.EarthLvl2();
+            items[3] = new EData_implementation______.EarthLvl3();
+            items[4] = new EData_implementation______.EarthLvl4();
+            // A non-positive h falls back to extent.
+            return new PData.Planet(r, h>0?h:extent, extent, items);
+        }
+    }
+
+    public class EarthFactoryAttribute : System.Attribute
+    {
+        public EarthFactoryAttribute()
+        { }
+    }
+}
