@@ -155,8 +155,8 @@ namespace Data
         /// </summary>
         static Data()
         {
-            EyePosition.bp();
-            TargetPosition.bp();
+            EyePosition.ResetPoint();
+            TargetPosition.ResetPoint();
         }
 
         public static void Init()

@@ -72,13 +72,13 @@ namespace Data
 
 				OpenGL.OpenGL.glFlush();
 
-				OpenGL.OpenGL.SwapBuffers(Data._hdc);
+				OpenGL.OpenGL.SwapBuffers(GData.GData._hdc);
 				// The high bit of the key state means the key is down. The screenshot is rewritten
 				// on every tick while PrintScreen is held.
-				if (Data.GetKeyState((0x2C)) / 128 == 1)
+				if (GData.GData.GetKeyState((0x2C)) / 128 == 1)
 				{
 
-					Bitmap B = new Bitmap(GData.GData.WW, GData.GData.WH);
+					Bitmap B = new Bitmap(GData.GData.WindowWidth, GData.GData.WindowHeight);
 					Graphics G = Graphics.FromImage(B); ;
 
 					// The copy starts at screen origin (0,0), not at this control's position.
@@ -88,7 +88,7 @@ namespace Data
 				}
 				// Left Ctrl and R together rebuild the planet. This repeats on every tick while
 				// both keys stay down.
-				if ((Data.GetKeyState((0xA2)) >> 7 == 1) && (Data.GetKeyState((0x52)) >> 7 == 1)){
+				if ((GData.GData.GetKeyState((0xA2)) >> 7 == 1) && (GData.GData.GetKeyState((0x52)) >> 7 == 1)){
 					World.SetUp();
 				}
 			}
@@ -109,7 +109,7 @@ namespace Data
 			this.SuspendLayout();
 			this.timer.Enabled = true;
 			this.timer.Interval = I;
-			Data._hdc = OpenGL.OpenGL.GetDC((uint)this.Handle.ToInt32());
+			GData.GData._hdc = OpenGL.OpenGL.GetDC((uint)this.Handle.ToInt32());
 			OpenGL.OpenGL.OpenGLInit(this.Handle);
 			OpenGL.OpenGL.glEnable((uint)0x0BE2);  // GL_BLEND
 			OpenGL.OpenGL.glBlendFunc((uint)0x0302, (uint)0x0303 );  //  GL_SRC_ALPHA , GL_ONE_MINUS_SRC_ALPHA
@@ -133,8 +133,8 @@ namespace Data
 									  0, 0, 0,
 									  0, 1, 0);
 
-      // The cursor is placed at the centre of the GData.GData.WW by GData.GData.WH area.
-      System.Windows.Forms.Cursor.Position = new System.Drawing.Point(GData.GData.WW / 2, GData.GData.WH/ 2);
+      // The cursor is placed at the centre of the GData.GData.WindowWidth by GData.GData.WindowHeight area.
+      System.Windows.Forms.Cursor.Position = new System.Drawing.Point(GData.GData.WindowWidth / 2, GData.GData.WindowHeight/ 2);
       this.Cursor.Dispose();
 
 			timer.Tick += new System.EventHandler(this.TimerTick);

@@ -147,9 +147,9 @@ namespace Data
               // m scales the water colour by depth. For example, z=550 gives m=0.5, and z=100
               // gives black.
               double m=PABCSystem.PABCSystem.Power((z-100)/(1000-100),1);
-              red =(0.05 + Data.Rand(0.03))*m;
-              geen=(0.05 + Data.Rand(0.03))*m;
-              blue =(0.60 + Data.Rand(0.03))*m ;
+              red =(0.05 + GData.GData.Rand(0.03))*m;
+              geen=(0.05 + GData.GData.Rand(0.03))*m;
+              blue =(0.60 + GData.GData.Rand(0.03))*m ;
               break;
             case int when zInt>=1000 && zInt<=1009:
               red =0.7;
@@ -157,9 +157,9 @@ namespace Data
               blue =0.3 ;
               break;
             case int when zInt>=1010 && zInt<=int.MaxValue:
-              red =0.5 + Data.Rand(0.03);
-              geen=0.5 + Data.Rand(0.03);
-              blue =0.5 + Data.Rand(0.03);
+              red =0.5 + GData.GData.Rand(0.03);
+              geen=0.5 + GData.GData.Rand(0.03);
+              blue =0.5 + GData.GData.Rand(0.03);
               break;
             default:
               red = 0;

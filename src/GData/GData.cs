@@ -48,6 +48,15 @@ namespace GData
 		}
 	}
 	
+	/// <summary>
+	/// The frame callback that MyFormType keeps and its timer calls.
+	/// </summary>
+	public delegate void k();
+	/// <summary>
+	/// The form's Init and Redraw callbacks, as Data.Init passes them.
+	/// </summary>
+	public delegate void l();
+
 	public struct Point3f
 	{
 		public float X, Y, Z;

@@ -101,6 +101,10 @@ namespace OpenGL
         extern public static void glBlendFunc(uint sfactor, uint dfactor);
         [DllImport("opengl32.dll", EntryPoint = "glClearColor", CharSet = CharSet.Ansi)]
         extern public static void glClearColor(float red, float green, float blue, float alpha);
+        [DllImport("opengl32.dll", EntryPoint = "glRotatef", CharSet = CharSet.Ansi)]
+        extern public static void glRotatef(float angle, float x, float y, float z);
+        [DllImport("opengl32.dll", EntryPoint = "glColor3f", CharSet = CharSet.Ansi)]
+        extern public static void glColor3f(float red, float green, float blue);
 
         /// <summary>
         /// Loads opengl32.dll before setting the pixel format, so GDI can bind the OpenGL driver
@@ -110,6 +114,29 @@ namespace OpenGL
         {
             OpenGL_implementation______.OpenGL_implementation______.LoadLibrary("opengl32.dll");
             return OpenGL_implementation______.OpenGL_implementation______._SetPixelFormat(_hdc, iPixelFormat, ppfd);
+        }
+
+        /// <summary>
+        /// Gives the window an OpenGL context: its device context, a double-buffered RGBA pixel
+        /// format with 32-bit colour and 24-bit depth, a context made current. Both handles are
+        /// kept in contexts under the window's handle.
+        /// </summary>
+        unsafe public static void OpenGLInit(System.IntPtr handle)
+        {
+            var info = new OpenGL_implementation______.HandleInfo();
+            info._hdc = GetDC((uint)handle.ToInt32());
+            var pfd = new PIXELFORMATDESCRIPTOR();
+            pfd.nSize = 40;
+            pfd.nVersion = 1;
+            // PFD_DRAW_TO_WINDOW | PFD_SUPPORT_OPENGL | PFD_DOUBLEBUFFER; iPixelType 0 is RGBA.
+            pfd.dwFlags = 0x4 | 0x20 | 0x1;
+            pfd.iPixelType = 0;
+            pfd.cColorBits = 32;
+            pfd.cDepthBits = 24;
+            SetPixelFormat(info._hdc, ChoosePixelFormat(info._hdc, &pfd), &pfd);
+            info._hgrlc = wglCreateContext(info._hdc);
+            wglMakeCurrent(info._hdc, info._hgrlc);
+            OpenGL_implementation______.OpenGL_implementation______.contexts[handle] = info;
         }
     }
 

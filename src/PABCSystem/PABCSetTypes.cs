@@ -254,7 +254,7 @@ public void Clip(System.Int32 len)
     }
     
     [System.Diagnostics.DebuggerStepThrough]
-    public void AssignSetFrom(PABCSystem.TypedSet s)
+    public void AssignSetFrom(global::PABCSystem.TypedSet s)
     {
         var self = this;
         // The table is cloned, not shared, so later changes to either set do not reach the other.
@@ -264,7 +264,7 @@ public void Clip(System.Int32 len)
         
     }
     
-    public TypedSet(PABCSystem.TypedSet initValue)
+    public TypedSet(global::PABCSystem.TypedSet initValue)
         {
             var self = this;
             InitFields();
@@ -275,7 +275,7 @@ public void Clip(System.Int32 len)
             len = initValue.len;
             
         }
-public TypedSet(System.Object low_bound, System.Object upper_bound, PABCSystem.TypedSet initValue)
+public TypedSet(System.Object low_bound, System.Object upper_bound, global::PABCSystem.TypedSet initValue)
         {
             var self = this;
             InitFields();
