@@ -5,26 +5,26 @@ namespace EData_implementation______
 
     public class EarthLvl0 : PData.IPlanetCreationData
     {
-        public double LoadDistanse() => 20000;
+        public double LoadDistanse() => 40000;
     }
 
     public class EarthLvl1 : PData.IPlanetCreationData
     {
-        public double LoadDistanse() => 10000;
+        public double LoadDistanse() => 20000;
     }
 
     public class EarthLvl2 : PData.IPlanetCreationData
     {
-        public double LoadDistanse() => 5000;
+        public double LoadDistanse() => 10000;
     }
 
     public class EarthLvl3 : PData.IPlanetCreationData
     {
-        public double LoadDistanse() => 2500;
+        public double LoadDistanse() => 5000;
     }
 
     public class EarthLvl4 : PData.IPlanetCreationData
     {
-        public double LoadDistanse() => 1250;
+        public double LoadDistanse() => 2500;
     }
 }

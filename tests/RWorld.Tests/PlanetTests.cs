@@ -23,7 +23,7 @@ namespace RWorld.Tests
             {
                 var earth = EData.EData.GetNewEarth();
                 var centre = new Point3d(0, 0, 0);
-                var far = Draw(earth, new Point3d(0, 0, 45000), centre);
+                var far = Draw(earth, new Point3d(0, 0, 60000), centre);
                 var middle = Draw(earth, new Point3d(0, 0, 9000), centre);
                 var near = Draw(earth, new Point3d(0, 0, 3500), centre);
                 Assert.Equal((8u, 0), far);
