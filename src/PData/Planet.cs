@@ -117,13 +117,13 @@ namespace PData
 		internal double Distance(Node a, Node b, Node c)
 		{
 			var centre = new Point3d((a.X + b.X + c.X) / 3, (a.Y + b.Y + c.Y) / 3, (a.Z + b.Z + c.Z) / 3);
-			var radius = System.Math.Max(Length(a, centre), System.Math.Max(Length(b, centre), Length(c, centre)));
-			return PABCSystem.PABCSystem.Sqrt(PABCSystem.PABCSystem.Sqr(Eye.X - centre.X) + PABCSystem.PABCSystem.Sqr(Eye.Y - centre.Y) + PABCSystem.PABCSystem.Sqr(Eye.Z - centre.Z)) - radius;
+			var radius = System.Math.Max(Length(a.X, a.Y, a.Z, centre), System.Math.Max(Length(b.X, b.Y, b.Z, centre), Length(c.X, c.Y, c.Z, centre)));
+			return Length(Eye.X, Eye.Y, Eye.Z, centre) - radius;
 		}
 		
-		internal static double Length(Node n, Point3d p)
+		internal static double Length(double x, double y, double z, Point3d p)
 		{
-			return PABCSystem.PABCSystem.Sqrt(PABCSystem.PABCSystem.Sqr(n.X - p.X) + PABCSystem.PABCSystem.Sqr(n.Y - p.Y) + PABCSystem.PABCSystem.Sqr(n.Z - p.Z));
+			return PABCSystem.PABCSystem.Sqrt(PABCSystem.PABCSystem.Sqr(x - p.X) + PABCSystem.PABCSystem.Sqr(y - p.Y) + PABCSystem.PABCSystem.Sqr(z - p.Z));
 		}
 	}
 }
