@@ -29,10 +29,10 @@ namespace Data
 				OpenGL.OpenGL.glClearColor(0, 0, 0, 0);
 				OpenGL.OpenGL.glClear(0x00004000 | 0x00000100);  //GL_COLOR_BUFFER_BIT | GL_DEPTH_BUFFER_BIT
 
-        // Rotations are pushed and popped so they do not pile up on the gluLookAt view between
-        // ticks.
-        Data.MouseStay();
+        // MouseStay's look-at and the rotations are pushed and popped so they do not pile up on
+        // the gluLookAt view between ticks.
         OpenGL.OpenGL.glPushMatrix();
+        Data.MouseStay();
         OpenGL.OpenGL.glRotatef(Camera.RotX, 1f, 0f, 0f);
         OpenGL.OpenGL.glRotatef(Camera.RotY, 0f, 1f, 0f);
 
@@ -78,8 +78,8 @@ namespace Data
 				if (GData.GData.GetKeyState((0x2C)) / 128 == 1)
 				{
 
-					Bitmap B = new Bitmap(GData.GData.WindowWidth, GData.GData.WindowHeight);
-					Graphics G = Graphics.FromImage(B); ;
+					using Bitmap B = new Bitmap(GData.GData.WindowWidth, GData.GData.WindowHeight);
+					using Graphics G = Graphics.FromImage(B); ;
 
 					// The copy starts at screen origin (0,0), not at this control's position.
 					G.CopyFromScreen(0, 0, 0, 0, B.Size);
@@ -135,7 +135,7 @@ namespace Data
 
       // The cursor is placed at the centre of the GData.GData.WindowWidth by GData.GData.WindowHeight area.
       System.Windows.Forms.Cursor.Position = new System.Drawing.Point(GData.GData.WindowWidth / 2, GData.GData.WindowHeight/ 2);
-      this.Cursor.Dispose();
+      System.Windows.Forms.Cursor.Hide();
 
 			timer.Tick += new System.EventHandler(this.TimerTick);
 		}

@@ -153,7 +153,7 @@ internal void TimerTick(System.Object sender, System.EventArgs e)
 		OpenGL.OpenGL.glClearColor(0, 0, 0, 1);
 		OpenGL.OpenGL.glMatrixMode(0x1700);
 
-		Cursor.Dispose();
+		Cursor.Hide();
 		// Tick is attached last. A Forms timer fires through the message loop, so no tick runs
 		// before the constructor returns.
 		timer.Tick += TimerTick;

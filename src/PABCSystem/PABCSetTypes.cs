@@ -117,10 +117,10 @@ public void Clip(System.Int32 len)
                 if (str.Length > len)
                  {
                  String s = str.Substring(0, len);
-                 newht.Add(s, s);
+                 newht[s] = s;
                  }
                 else
-                 newht.Add(str, str);
+                 newht[str] = str;
                 
             }
         }

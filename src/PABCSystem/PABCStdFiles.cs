@@ -89,15 +89,18 @@ public virtual Int32 Peek()
     public virtual void Read(ref String x)
     {
         
-        // Both branches stop when Peek shows a line terminator and leave that terminator
-        // unconsumed.
+        // Both branches stop at the end of input or when Peek shows a line terminator, and leave
+        // that terminator unconsumed.
         if (PABCSystem_implementation______.PABCSystem_implementation______.IsWDE())
             {
             var s = new StringBuilder();
             var ch = read_symbol();
-            if (ch != '\r' && ch != '\n')
+            if (ch != '\r' && ch != '\n' && ch != System.Char.MaxValue)
+                {
                 s.Append(ch);
-            while (ch != '\r' && ch != '\n')
+                ch = (Char)Peek();
+                }
+            while (ch != '\r' && ch != '\n' && ch != System.Char.MaxValue)
                 {
                 ch = read_symbol();
                 s.Append(ch);
@@ -111,7 +114,7 @@ public virtual Int32 Peek()
             // If the line starts with a terminator, the loop never runs, x becomes an empty
             // string, and the terminator stays pending.
             var ch = (Char)Peek();
-            while (ch != '\r' && ch != '\n')
+            while (ch != '\r' && ch != '\n' && ch != System.Char.MaxValue)
                 {
                 ch = read_symbol();
                 if (ch != '\r' && ch != '\n')

@@ -17,7 +17,7 @@ namespace TData_implementation______
         /// </summary>
         public static void LoadLetters()
         {
-            var F = new BinaryReader(PABCSystem.PABCSystem.GetResourceStream("TData.dll"));
+            using var F = new BinaryReader(PABCSystem.PABCSystem.GetResourceStream("TData.dll"));
             while (true)
             {
                 if (F.BaseStream.Position == F.BaseStream.Length) break;

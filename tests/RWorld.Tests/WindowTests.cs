@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using GData;
@@ -156,6 +157,29 @@ namespace RWorld.Tests
             Data.Data.MouseStay();
             Keys("keyup", "Home");
             Data.Data.MouseStay();
+        }
+
+        [DllImport("libGL.so.1")]
+        static extern void glGetFloatv(uint pname, float[] data);
+
+        static float[] ModelView()
+        {
+            var m = new float[16];
+            glGetFloatv(0x0BA6, m);  // GL_MODELVIEW_MATRIX
+            return m;
+        }
+
+        [Fact]
+        public void GraphFieldTickLeavesTheViewAsItFoundIt()
+        {
+            Data.World.SetUp();
+            using (var field = new Data.GraphField(0, 0, 200, 100, 16))
+            {
+                field.timer.Stop();
+                var view = ModelView();
+                field.TimerTick(null, EventArgs.Empty);
+                Assert.Equal(view, ModelView());
+            }
         }
 
         [Fact]
