@@ -3,15 +3,15 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Timers;
 
-namespace Data_implementation______
+namespace DataImplementation
 {
     /// <summary>
     /// Entry sequence: clear the logs, then start the viewer.
     /// </summary>
     [SceneSetupAttribute]
-    public class Data_implementation______
+    public class DataImplementation
     {
-        public static void ResetLogFiles()
+        public static void ResetLogFilesAndStart()
         {
             // File.Delete does nothing when the file does not exist, so a first run works.
             System.IO.File.Delete("Log.txt");

@@ -15,11 +15,11 @@ namespace EData
             var items = default(PData.IPlanetCreationData[]);
             var levelCount = (5);
             System.Array.Resize(ref items, levelCount);
-            items[0] = new EData_implementation______.EarthLvl0();
-            items[1] = new EData_implementation______.EarthLvl1();
-            items[2] = new EData_implementation______.EarthLvl2();
-            items[3] = new EData_implementation______.EarthLvl3();
-            items[4] = new EData_implementation______.EarthLvl4();
+            items[0] = new EDataImplementation.EarthLvl0();
+            items[1] = new EDataImplementation.EarthLvl1();
+            items[2] = new EDataImplementation.EarthLvl2();
+            items[3] = new EDataImplementation.EarthLvl3();
+            items[4] = new EDataImplementation.EarthLvl4();
             // A non-positive h falls back to extent.
             return new PData.Planet(r, h>0?h:extent, extent, items);
         }

@@ -1,10 +1,10 @@
-namespace EData_implementation______
+namespace EDataImplementation
 {
     /// <summary>
     /// Holds no members.
     /// </summary>
     [EarthFactorySetupAttribute]
-    public class EData_implementation______
+    public class EDataImplementation
     {
     }
 

@@ -1,4 +1,4 @@
-namespace EData_implementation______
+namespace EDataImplementation
 {
     // The Earth's detail levels: a triangle of level i is split while the eye is nearer than
     // level i's distance. Each level halves the triangles' size and its distance.

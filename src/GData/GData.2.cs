@@ -28,7 +28,7 @@ namespace GData
         /// </summary>
         public static void AppendLog(string name, params object[] obj)
         {
-            System.IO.File.AppendAllText(name, System.String.Join("", PABCSystem_implementation______.PABCSystem_implementation______.ConvertAll(obj, x => FormatObject(x))) + "\r" + "\n");
+            System.IO.File.AppendAllText(name, System.String.Join("", PABCSystemImplementation.PABCSystemImplementation.ConvertAll(obj, x => FormatObject(x))) + "\r" + "\n");
         }
 
         public static string FormatObject(object a)

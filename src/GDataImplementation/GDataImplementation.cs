@@ -2,13 +2,13 @@ using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 
-namespace GData_implementation______
+namespace GDataImplementation
 {
     /// <summary>
     /// Sizes the window to the whole desktop.
     /// </summary>
     [ScreenSetupAttribute]
-    public class GData_implementation______
+    public class GDataImplementation
     {
         public static void ReadDesktopSize()
         {

@@ -112,8 +112,8 @@ namespace OpenGL
         /// </summary>
         unsafe public static uint SetPixelFormat(uint _hdc, int iPixelFormat, PIXELFORMATDESCRIPTOR* ppfd)
         {
-            OpenGL_implementation______.OpenGL_implementation______.LoadLibrary("opengl32.dll");
-            return OpenGL_implementation______.OpenGL_implementation______._SetPixelFormat(_hdc, iPixelFormat, ppfd);
+            OpenGLImplementation.OpenGLImplementation.LoadLibrary("opengl32.dll");
+            return OpenGLImplementation.OpenGLImplementation._SetPixelFormat(_hdc, iPixelFormat, ppfd);
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace OpenGL
         /// </summary>
         unsafe public static void OpenGLInit(System.IntPtr handle)
         {
-            var info = new OpenGL_implementation______.HandleInfo();
+            var info = new OpenGLImplementation.HandleInfo();
             info._hdc = GetDC((uint)handle.ToInt32());
             var pfd = new PIXELFORMATDESCRIPTOR();
             pfd.nSize = 40;
@@ -136,7 +136,7 @@ namespace OpenGL
             SetPixelFormat(info._hdc, ChoosePixelFormat(info._hdc, &pfd), &pfd);
             info._hgrlc = wglCreateContext(info._hdc);
             wglMakeCurrent(info._hdc, info._hgrlc);
-            OpenGL_implementation______.OpenGL_implementation______.contexts[handle] = info;
+            OpenGLImplementation.OpenGLImplementation.contexts[handle] = info;
         }
     }
 

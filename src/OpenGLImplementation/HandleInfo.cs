@@ -1,6 +1,6 @@
 using System;
 
-namespace OpenGL_implementation______
+namespace OpenGLImplementation
 {
 	/// <summary>
 	/// Holds the two handles as 32-bit values. The reset and clear methods leave them unchanged.

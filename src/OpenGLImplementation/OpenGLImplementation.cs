@@ -1,12 +1,12 @@
 using System.Runtime.InteropServices;
 
-namespace OpenGL_implementation______
+namespace OpenGLImplementation
 {
     /// <summary>
     /// Holds the native calls that back SetPixelFormat in the OpenGL class.
     /// </summary>
     [GlNativeAttribute]
-    public class OpenGL_implementation______
+    public class OpenGLImplementation
     {
 
         /// <summary>

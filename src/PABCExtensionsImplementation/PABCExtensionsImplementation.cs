@@ -1,11 +1,11 @@
-namespace PABCExtensions_implementation______
+namespace PABCExtensionsImplementation
 {
     /// <summary>
     /// Set-up of the runtime's extensions; this program calls none of them.
     /// </summary>
-    public class PABCExtensions_implementation______
+    public class PABCExtensionsImplementation
     {
-        public static void cm()
+        public static void Initialize()
         {
 
         }

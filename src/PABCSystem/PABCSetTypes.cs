@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using _impl = PABCSystem_implementation______.PABCSystem_implementation______;
+using _impl = PABCSystemImplementation.PABCSystemImplementation;
 
 namespace PABCSystem
 {
@@ -509,7 +509,7 @@ static BinaryFile()
 }
 }
 
-namespace PABCSystem_implementation______
+namespace PABCSystemImplementation
 {
 /// <summary>
 /// Wraps a Func. When the static init codes are nonzero, Convert first passes the default input and

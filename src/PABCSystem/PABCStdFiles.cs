@@ -29,8 +29,8 @@ public virtual Int32 Peek()
     {
         
         // The console is allocated lazily, on the first read or write.
-        if (!(PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)) 
-            PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
+        if (!(PABCSystemImplementation.PABCSystemImplementation.console_alloc)) 
+            PABCSystemImplementation.PABCSystemImplementation.AllocConsole();
         // Repeated Peek calls return the same buffered character without reading further input.
         if (state == 1) 
             return sym;
@@ -47,8 +47,8 @@ public virtual Int32 Peek()
     {
         Char Result;
         
-        if (!(PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)) 
-            PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
+        if (!(PABCSystemImplementation.PABCSystemImplementation.console_alloc)) 
+            PABCSystemImplementation.PABCSystemImplementation.AllocConsole();
         // Consumes the buffered character and clears the buffer.
         if (state == 1) 
             {
@@ -67,7 +67,7 @@ public virtual Int32 Peek()
         
         // The token is parsed by Convert, which throws FormatException on malformed text and
         // OverflowException on an out-of-range value.
-        x = System.Convert.ToInt32(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToInt32(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
@@ -75,7 +75,7 @@ public virtual Int32 Peek()
     {
         
         // The runtime's nfi format is used here, not the current culture's.
-        x = System.Convert.ToDouble(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem(), PABCSystem_implementation______.PABCSystem_implementation______.nfi);
+        x = System.Convert.ToDouble(PABCSystemImplementation.PABCSystemImplementation.read_lexem(), PABCSystemImplementation.PABCSystemImplementation.nfi);
         
     }
     
@@ -91,7 +91,7 @@ public virtual Int32 Peek()
         
         // Both branches stop at the end of input or when Peek shows a line terminator, and leave
         // that terminator unconsumed.
-        if (PABCSystem_implementation______.PABCSystem_implementation______.IsWDE())
+        if (PABCSystemImplementation.PABCSystemImplementation.IsWDE())
             {
             var s = new StringBuilder();
             var ch = read_symbol();
@@ -129,56 +129,56 @@ public virtual Int32 Peek()
     public virtual void Read(ref System.Byte x)
     {
         
-        x = System.Convert.ToByte(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToByte(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref System.SByte x)
     {
         
-        x = System.Convert.ToSByte(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToSByte(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref System.Int16 x)
     {
         
-        x = System.Convert.ToInt16(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToInt16(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref System.UInt16 x)
     {
         
-        x = System.Convert.ToUInt16(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToUInt16(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref System.UInt32 x)
     {
         
-        x = System.Convert.ToUInt32(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToUInt32(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref System.Int64 x)
     {
         
-        x = System.Convert.ToInt64(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToInt64(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref System.UInt64 x)
     {
         
-        x = System.Convert.ToUInt64(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem());
+        x = System.Convert.ToUInt64(PABCSystemImplementation.PABCSystemImplementation.read_lexem());
         
     }
     
     public virtual void Read(ref Single x)
     {
         
-        x = System.Convert.ToSingle(PABCSystem_implementation______.PABCSystem_implementation______.read_lexem(), PABCSystem_implementation______.PABCSystem_implementation______.nfi);
+        x = System.Convert.ToSingle(PABCSystemImplementation.PABCSystemImplementation.read_lexem(), PABCSystemImplementation.PABCSystemImplementation.nfi);
         
     }
     
@@ -187,7 +187,7 @@ public virtual Int32 Peek()
         
         // The comparison is case-insensitive, so "TRUE" is accepted. Any other text throws
         // FormatException.
-        var str = PABCSystem_implementation______.PABCSystem_implementation______.read_lexem().ToLower();
+        var str = PABCSystemImplementation.PABCSystemImplementation.read_lexem().ToLower();
         if (str == "true")
             x = true;
         else
@@ -217,9 +217,9 @@ public virtual Int32 Peek()
     public virtual void write(System.Object obj)
     {
         
-        if (!(PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)) 
-            PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
-        System.Console.Write(PABCSystem_implementation______.PABCSystem_implementation______.StructuredObjectToString(obj, 0));
+        if (!(PABCSystemImplementation.PABCSystemImplementation.console_alloc)) 
+            PABCSystemImplementation.PABCSystemImplementation.AllocConsole();
+        System.Console.Write(PABCSystemImplementation.PABCSystemImplementation.StructuredObjectToString(obj, 0));
         
     }
     
@@ -233,8 +233,8 @@ public virtual Int32 Peek()
     public virtual void writeln()
     {
         
-        if (!(PABCSystem_implementation______.PABCSystem_implementation______.console_alloc)) 
-            PABCSystem_implementation______.PABCSystem_implementation______.AllocConsole();
+        if (!(PABCSystemImplementation.PABCSystemImplementation.console_alloc)) 
+            PABCSystemImplementation.PABCSystemImplementation.AllocConsole();
         System.Console.WriteLine();
         // The line break is also written to the debug output.
         System.Diagnostics.Debug.WriteLine("");

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using _impl = PABCSystem_implementation______.PABCSystem_implementation______;
+using _impl = PABCSystemImplementation.PABCSystemImplementation;
 
 namespace PABCSystem
 {
@@ -17,7 +17,7 @@ public class PABCSystem
     public static Dictionary<String, Object> __CONFIG__ = new Dictionary<String, Object>();
     
     /// <summary>
-    /// The IO system that reads and writes go through; set by ck.
+    /// The IO system that reads and writes go through; set by PABCSystemImplementation.Initialize.
     /// </summary>
     public static IOSystem CurrentIOSystem;
     

@@ -3,12 +3,12 @@ using System.Globalization;
 using System.Text;
 using PABCSystem;
 
-namespace PABCSystem_implementation______
+namespace PABCSystemImplementation
 {
 /// <summary>
 /// The runtime's set-up and the helpers behind its reads, writes and sets.
 /// </summary>
-public class PABCSystem_implementation______
+public class PABCSystemImplementation
 {
     /// <summary>
     /// Whether the console is there for reads and writes.
@@ -24,7 +24,7 @@ public class PABCSystem_implementation______
     /// Sets the runtime going: the number format, the console IO system, and the console as
     /// present for a console application.
     /// </summary>
-    public static void ck()
+    public static void Initialize()
     {
         nfi = (NumberFormatInfo)CultureInfo.InvariantCulture.NumberFormat.Clone();
         nfi.NumberDecimalSeparator = ".";
@@ -35,7 +35,7 @@ public class PABCSystem_implementation______
     /// <summary>
     /// Finishes the runtime when the program ends: what was written is flushed.
     /// </summary>
-    public static void cl()
+    public static void Finish()
     {
         Console.Out.Flush();
     }
@@ -53,7 +53,7 @@ public class PABCSystem_implementation______
     /// </summary>
     public static Boolean IsWDE()
     {
-        return __RunMode_implementation______.__RunMode_implementation______.InputRedirected;
+        return __RunModeImplementation.__RunModeImplementation.InputRedirected;
     }
     
     /// <summary>

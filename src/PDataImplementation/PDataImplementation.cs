@@ -1,10 +1,10 @@
-namespace PData_implementation______
+namespace PDataImplementation
 {
     /// <summary>
     /// Holds no members.
     /// </summary>
     [PlanetStateSetupAttribute]
-    public class PData_implementation______
+    public class PDataImplementation
     {
     }
 

@@ -11,7 +11,7 @@ namespace RWorld
 			InitializeRuntime();
 			BeforeRun();
 			AfterRun();
-			global::PABCSystem_implementation______.PABCSystem_implementation______.cl();
+			global::PABCSystemImplementation.PABCSystemImplementation.Finish();
 		}
 
 		public static void AfterRun()
@@ -30,13 +30,13 @@ namespace RWorld
 				global::PABCSystem.PABCSystem.IsConsoleApplication = true;
 				global::PABCSystem.PABCSystem.__CONFIG__.Add("locale", "ru");
 				global::PABCSystem.PABCSystem.__CONFIG__.Add("full_locale", "ru-RU");
-				global::PABCSystem_implementation______.PABCSystem_implementation______.ck();
-				global::PABCExtensions_implementation______.PABCExtensions_implementation______.cm();
-				global::__RunMode_implementation______.__RunMode_implementation______.cn();
-				global::OpenGL_implementation______.OpenGL_implementation______.Reset();
-				global::TData_implementation______.TData_implementation______.LoadLetters();
-				global::GData_implementation______.GData_implementation______.ReadDesktopSize();
-				global::Data_implementation______.Data_implementation______.ResetLogFiles();
+				global::PABCSystemImplementation.PABCSystemImplementation.Initialize();
+				global::PABCExtensionsImplementation.PABCExtensionsImplementation.Initialize();
+				global::__RunModeImplementation.__RunModeImplementation.RecordRunMode();
+				global::OpenGLImplementation.OpenGLImplementation.Reset();
+				global::TDataImplementation.TDataImplementation.LoadLetters();
+				global::GDataImplementation.GDataImplementation.ReadDesktopSize();
+				global::DataImplementation.DataImplementation.ResetLogFilesAndStart();
 			}
 		}
 

@@ -3,13 +3,13 @@ using System.IO;
 using PABCSystem;
 using TData;
 
-namespace TData_implementation______
+namespace TDataImplementation
 {
     /// <summary>
     /// Decodes the bitmap font resource into TData.Leters.
     /// </summary>
     [TDataLoaderAttribute]
-    public class TData_implementation______
+    public class TDataImplementation
     {
         /// <summary>
         /// Record layout: two bytes of big-endian character code, then twelve bytes, one per row.

@@ -1,16 +1,16 @@
-namespace __RunMode_implementation______
+namespace __RunModeImplementation
 {
     /// <summary>
     /// Records how the program was started.
     /// </summary>
-    public class __RunMode_implementation______
+    public class __RunModeImplementation
     {
         /// <summary>
         /// True when standard input is redirected, as when a development environment feeds it.
         /// </summary>
         public static bool InputRedirected;
 
-        public static void cn()
+        public static void RecordRunMode()
         {
             InputRedirected = System.Console.IsInputRedirected;
         }

@@ -17,8 +17,8 @@ namespace RWorld.Tests
         [Fact]
         public void NearerEyeDrawsMoreTrianglesDownToTheLastLevel()
         {
-            PABCSystem_implementation______.PABCSystem_implementation______.ck();
-            GData_implementation______.GData_implementation______.ReadDesktopSize();
+            PABCSystemImplementation.PABCSystemImplementation.Initialize();
+            GDataImplementation.GDataImplementation.ReadDesktopSize();
             using (WindowTests.NewWindow(() => { }, () => { }))
             {
                 var earth = EData.EData.GetNewEarth();

@@ -17,8 +17,8 @@ namespace RWorld.Tests
     {
         public WindowTests()
         {
-            PABCSystem_implementation______.PABCSystem_implementation______.ck();
-            GData_implementation______.GData_implementation______.ReadDesktopSize();
+            PABCSystemImplementation.PABCSystemImplementation.Initialize();
+            GDataImplementation.GDataImplementation.ReadDesktopSize();
             Camera.SetStandart();
             Camera.dx = Camera.dy = Camera.dz = 0;
         }
@@ -52,7 +52,7 @@ namespace RWorld.Tests
             int inits = 0, redraws = 0;
             using (var form = NewWindow(() => inits++, () => redraws++))
             {
-                var info = OpenGL_implementation______.OpenGL_implementation______.contexts[form.Handle];
+                var info = OpenGLImplementation.OpenGLImplementation.contexts[form.Handle];
                 Assert.Equal((uint)form.Handle.ToInt32(), info._hdc);
                 Assert.Equal(info._hdc, GData.GData._hdc);
                 Assert.NotEqual(0u, info._hgrlc);
