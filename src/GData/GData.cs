@@ -51,11 +51,11 @@ namespace GData
 	/// <summary>
 	/// The frame callback that MyFormType keeps and its timer calls.
 	/// </summary>
-	public delegate void k();
+	public delegate void FrameCallback();
 	/// <summary>
 	/// The form's Init and Redraw callbacks, as Data.Init passes them.
 	/// </summary>
-	public delegate void l();
+	public delegate void FormCallback();
 
 	public struct Point3f
 	{
@@ -99,7 +99,7 @@ namespace GData
 
 public class MyFormType : System.Windows.Forms.Form
 {
-    internal k RedrawProc;
+    internal FrameCallback RedrawProc;
     
     internal System.ComponentModel.IContainer components;
     
@@ -114,7 +114,7 @@ internal void TimerTick(System.Object sender, System.EventArgs e)
 		RedrawProc();
 	}
 	
-	internal MyFormType(int x, int y, int w, int h, int I, l Init, l Redraw)
+	internal MyFormType(int x, int y, int w, int h, int I, FormCallback Init, FormCallback Redraw)
 	{
 		InitForm();
 		Left = x;
@@ -122,7 +122,7 @@ internal void TimerTick(System.Object sender, System.EventArgs e)
 		Width = w;
 		Height = h;
 		// Redraw must not be null: TimerTick calls RedrawProc with no null check.
-		RedrawProc = Redraw == null ? null : new k(Redraw.Invoke);
+		RedrawProc = Redraw == null ? null : new FrameCallback(Redraw.Invoke);
 
 		components = new System.ComponentModel.Container();
 		timer = new System.Windows.Forms.Timer(components);

@@ -23,7 +23,7 @@ namespace RWorld.Tests
             Camera.dx = Camera.dy = Camera.dz = 0;
         }
 
-        internal static MyFormType NewWindow(l init, l redraw)
+        internal static MyFormType NewWindow(FormCallback init, FormCallback redraw)
         {
             return new MyFormType(0, 0, GData.GData.WindowWidth, GData.GData.WindowHeight, 16, init, redraw);
         }
