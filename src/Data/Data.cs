@@ -48,11 +48,11 @@ namespace Data
             GData.Camera.dry *= 0.95F;
 
             // Speed factor: 4 with left Ctrl held, 20 with the Home key toggled, 80 with both.
-            var F = 1;
-            if (GData.GData.GetKeyState(0xA2) >> 7 == 1) F *= 4;
+            var F = GData.Camera.Speed;
+            if (GData.GData.GetKeyState(0xA2) >> 7 == 1) F *= GData.Camera.Boost;
             // Shifting left by 7 leaves 0x80 only from the toggle bit, so this tests toggle state,
             // not a held key.
-            if (GData.GData.GetKeyState(0x24) << 7 == 0x80) F *= 20;
+            if (GData.GData.GetKeyState(0x24) << 7 == 0x80) F *= GData.Camera.OverDrive;
             if (GData.GData.GetKeyState(32) / 0x80 == 1) GData.Camera.dy += F;
             if (GData.GData.GetKeyState(0xA0) / 0x80 == 1) GData.Camera.dy -= F;
 

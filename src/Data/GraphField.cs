@@ -27,7 +27,7 @@ namespace Data
 			{
 
 				OpenGL.OpenGL.glClearColor(0, 0, 0, 0);
-				OpenGL.OpenGL.glClear(0x00004000 | 0x00000100);  //GL_COLOR_BUFFER_BIT | GL_DEPTH_BUFFER_BIT
+				OpenGL.OpenGL.glClear(OpenGL.OpenGL.GL_COLOR_BUFFER_BIT | OpenGL.OpenGL.GL_DEPTH_BUFFER_BIT);
 
         // MouseStay's look-at and the rotations are pushed and popped so they do not pile up on
         // the gluLookAt view between ticks.
@@ -38,7 +38,7 @@ namespace Data
 
 
         HPoint p = new HPoint();
-        OpenGL.OpenGL.glBegin((uint)(0x0007));  // GL_QUADS
+        OpenGL.OpenGL.glBegin(0x0007);  // GL_QUADS
         p.VoidInitHPoint();
         // xPrev starts at the last column, so the first quad strip joins the last column to column
         // 0 and closes the seam.
@@ -75,11 +75,11 @@ namespace Data
 				OpenGL.OpenGL.SwapBuffers(GData.GData._hdc);
 				// The high bit of the key state means the key is down. The screenshot is rewritten
 				// on every tick while PrintScreen is held.
-				if (GData.GData.GetKeyState((0x2C)) / 128 == 1)
+				if (GData.GData.GetKeyState(0x2C) / 128 == 1)
 				{
 
 					using Bitmap B = new Bitmap(GData.GData.WindowWidth, GData.GData.WindowHeight);
-					using Graphics G = Graphics.FromImage(B); ;
+					using Graphics G = Graphics.FromImage(B);
 
 					// The copy starts at screen origin (0,0), not at this control's position.
 					G.CopyFromScreen(0, 0, 0, 0, B.Size);
@@ -88,7 +88,7 @@ namespace Data
 				}
 				// Left Ctrl and R together rebuild the planet. This repeats on every tick while
 				// both keys stay down.
-				if ((GData.GData.GetKeyState((0xA2)) >> 7 == 1) && (GData.GData.GetKeyState((0x52)) >> 7 == 1)){
+				if ((GData.GData.GetKeyState(0xA2) >> 7 == 1) && (GData.GData.GetKeyState(0x52) >> 7 == 1)){
 					World.SetUp();
 				}
 			}
@@ -111,20 +111,20 @@ namespace Data
 			this.timer.Interval = I;
 			GData.GData._hdc = OpenGL.OpenGL.GetDC((uint)this.Handle.ToInt32());
 			OpenGL.OpenGL.OpenGLInit(this.Handle);
-			OpenGL.OpenGL.glEnable((uint)0x0BE2);  // GL_BLEND
-			OpenGL.OpenGL.glBlendFunc((uint)0x0302, (uint)0x0303 );  //  GL_SRC_ALPHA , GL_ONE_MINUS_SRC_ALPHA
-			OpenGL.OpenGL.glEnable((uint)0x0B71);  // GL_DEPTH_TEST
-			OpenGL.OpenGL.glDepthFunc((uint)0x0203);  // GL_LEQUAL
+			OpenGL.OpenGL.glEnable(0x0BE2);  // GL_BLEND
+			OpenGL.OpenGL.glBlendFunc(0x0302, 0x0303 );  //  GL_SRC_ALPHA , GL_ONE_MINUS_SRC_ALPHA
+			OpenGL.OpenGL.glEnable(OpenGL.OpenGL.GL_DEPTH_TEST);
+			OpenGL.OpenGL.glDepthFunc(0x0203);  // GL_LEQUAL
 			OpenGL.OpenGL.glClearDepth(1.0f);         
-			OpenGL.OpenGL.glHint((uint)0x0C50, (uint)0x1102);  // hint  Perspective Calculations
-			OpenGL.OpenGL.glMatrixMode((uint)0x1701);   //GL_PROJECTION
+			OpenGL.OpenGL.glHint(0x0C50, 0x1102);  // hint  Perspective Calculations
+			OpenGL.OpenGL.glMatrixMode(OpenGL.OpenGL.GL_PROJECTION);
 			OpenGL.OpenGL.glLoadIdentity();
 					
 			OpenGL.OpenGL.glViewport(0, 0, this.Width, this.Height);
 			// The far plane is double.MaxValue, so the depth range is effectively unbounded.
 			OpenGL.OpenGL.gluPerspective(45.0f, (double)this.Width / (double)this.Height, 0.1, double.MaxValue );
 
-			OpenGL.OpenGL.glMatrixMode( (uint)0x1700);   //  GL_MODELVIEW
+			OpenGL.OpenGL.glMatrixMode(OpenGL.OpenGL.GL_MODELVIEW);
 			OpenGL.OpenGL.glLoadIdentity();
 
 			// The camera sits Camera.Scale units out on +Z. Scale is read only here, so later

@@ -132,7 +132,7 @@ internal void TimerTick(System.Object sender, System.EventArgs e)
 		GData._hdc = OpenGL.OpenGL.GetDC((uint)Handle.ToInt32());
 		OpenGL.OpenGL.OpenGLInit(this.Handle);
 		OpenGL.OpenGL.glShadeModel(0x1D01);
-		OpenGL.OpenGL.glEnable(0xB71);					
+		OpenGL.OpenGL.glEnable(OpenGL.OpenGL.GL_DEPTH_TEST);					
 		OpenGL.OpenGL.glDepthFunc(0x203);
 		OpenGL.OpenGL.glClearDepth(1);					
 			
@@ -144,14 +144,14 @@ internal void TimerTick(System.Object sender, System.EventArgs e)
 		OpenGL.OpenGL.glEnable(0xDE1);
 		// Init runs after OpenGLInit and the state setup, and before the projection is set.
 		Init();
-		OpenGL.OpenGL.glMatrixMode(0x1701);
+		OpenGL.OpenGL.glMatrixMode(OpenGL.OpenGL.GL_PROJECTION);
 		OpenGL.OpenGL.glLoadIdentity();
 		OpenGL.OpenGL.glViewport(0, 0, Width, Height);
 		// The aspect ratio is Width / Height as doubles, so 800 by 600 gives 1.333. The far plane
 		// is double.MaxValue.
 		OpenGL.OpenGL.gluPerspective(45, (double)Width / (double)Height, 0.1, double.MaxValue);
 		OpenGL.OpenGL.glClearColor(0, 0, 0, 1);
-		OpenGL.OpenGL.glMatrixMode(0x1700);
+		OpenGL.OpenGL.glMatrixMode(OpenGL.OpenGL.GL_MODELVIEW);
 
 		Cursor.Hide();
 		// Tick is attached last. A Forms timer fires through the message loop, so no tick runs

@@ -11,15 +11,15 @@ namespace OpenGL
     {
 
         /// <summary>Constant</summary>
-		public const int GL_COLOR_BUFFER_BIT = (int)0x00004000;
+		public const int GL_COLOR_BUFFER_BIT = 0x00004000;
         /// <summary>Constant</summary>
-		public const int GL_DEPTH_BUFFER_BIT = (int)0x00000100;
+		public const int GL_DEPTH_BUFFER_BIT = 0x00000100;
         /// <summary>Constant</summary>
-		public const int GL_DEPTH_TEST = (int)0x00000B71;
+		public const int GL_DEPTH_TEST = 0x00000B71;
         /// <summary>Constant</summary>
-		public const int GL_PROJECTION = (int)0x00001701;
+		public const int GL_PROJECTION = 0x00001701;
         /// <summary>Constant</summary>
-		public const int GL_MODELVIEW = (int)0x00001700;
+		public const int GL_MODELVIEW = 0x00001700;
 
         /// <summary>
         /// Builds a view matrix looking from eye to center with the given up vector and multiplies
