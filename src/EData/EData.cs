@@ -13,8 +13,7 @@ namespace EData
             float h = 2700;
             float extent = 3000;
             var items = default(PData.IPlanetCreationData[]);
-            var levelCount = (5);
-            System.Array.Resize(ref items, levelCount);
+            System.Array.Resize(ref items, 5);
             items[0] = new EDataImplementation.EarthLvl0();
             items[1] = new EDataImplementation.EarthLvl1();
             items[2] = new EDataImplementation.EarthLvl2();

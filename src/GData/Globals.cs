@@ -33,10 +33,7 @@ namespace GData
 
         public static string FormatObject(object a)
         {
-            string res = "";
-            var value = a;
-            res = PABCSystem.PABCSystem._ObjectToString(value);
-            return res;
+            return PABCSystem.PABCSystem._ObjectToString(a);
         }
 
         /// <summary>

@@ -224,10 +224,9 @@ public void Clip(System.Int32 len)
     /// </summary>
     public void Clip()
     {
-        var self = this;
         if (len > 0)
             {
-            self.Clip(len);
+            Clip(len);
             return;
             }
         
@@ -236,7 +235,7 @@ public void Clip(System.Int32 len)
             var keys = elements.Keys;
             foreach (System.Object elem in keys)
             {
-                if (self.IsInDiapason(elem))
+                if (IsInDiapason(elem))
                     {
                     if (low_bound != null)
                         {
@@ -256,20 +255,18 @@ public void Clip(System.Int32 len)
     [System.Diagnostics.DebuggerStepThrough]
     public void AssignSetFrom(global::PABCSystem.TypedSet s)
     {
-        var self = this;
         // The table is cloned, not shared, so later changes to either set do not reach the other.
         // Clip then applies this set's len and bounds, not those of s.
         this.elements = s.elements.Clone() as System.Collections.Hashtable;
-        self.Clip();
+        Clip();
         
     }
     
     public TypedSet(global::PABCSystem.TypedSet initValue)
         {
-            var self = this;
             InitFields();
             elements = new System.Collections.Hashtable();
-            self.AssignSetFrom(initValue);
+            AssignSetFrom(initValue);
             // len is copied after AssignSetFrom, so the Clip it runs sees len 0 and no bounds and
             // keeps every element unchanged.
             len = initValue.len;
@@ -277,14 +274,13 @@ public void Clip(System.Int32 len)
         }
 public TypedSet(System.Object low_bound, System.Object upper_bound, global::PABCSystem.TypedSet initValue)
         {
-            var self = this;
             InitFields();
             elements = new System.Collections.Hashtable();
             // The bounds are set before AssignSetFrom so that copied elements outside them are
             // dropped.
             this.low_bound = low_bound;
             this.upper_bound = upper_bound;
-            self.AssignSetFrom(initValue);
+            AssignSetFrom(initValue);
             
         }
 public System.Collections.IEnumerator GetEnumerator()
@@ -313,7 +309,7 @@ public System.Collections.IEnumerator GetEnumerator()
 
             if (!(ie.Current is IComparable))
             {
-                Result += _impl.FormatStr(ie.Current) + "";
+                Result += _impl.FormatStr(ie.Current);
                 NonComparableExists = true;
             }
             else
@@ -357,7 +353,7 @@ public System.Collections.IEnumerator GetEnumerator()
             // When an unsorted part already exists, output starts at index 0 and every sorted
             // element gets a leading comma.
             if (!NonComparableExists)
-                Result = "" + _impl.FormatStr(al[0]) + "";
+                Result = _impl.FormatStr(al[0]);
             else
                 i = 0;
             for (int j = al.Count - 1; i <= j; i++)
@@ -464,13 +460,7 @@ public override System.String ToString()
         
         Result = "";
         System.String format = "file of {0}";
-        System.Object[] args = default(System.Object[]);
-        System.Int32 count = 0;
-        if (args != null) count = args.Length;
-        count += 1;
-        Array.Resize(ref args, count);
-        args[0] = (System.Object)(ElementType);
-        Result += System.String.Format(format, args);
+        Result += System.String.Format(format, ElementType);
         return Result;
         
     }

@@ -62,7 +62,6 @@ namespace PData
 		
 		internal void Init(Node p1, Node p2)
 		{
-			Node self = this;
 			Point3f pos = default(Point3f);
 			pos.ResetPoint();
 			
@@ -73,7 +72,7 @@ namespace PData
 			// (z/dZ)² = 1. With all d values 1, parents (1,0,0) and (0,1,0) give (0.707, 0.707,
 			// 0).
 			double fN = _sys.Sqrt(_sys.Sqr(pos.X / Data->dX) + _sys.Sqr(pos.Y / Data->dY) + _sys.Sqr(pos.Z / Data->dZ));
-			self.Init(pos.X / fN, pos.Y / fN, pos.Z / fN);
+			Init(pos.X / fN, pos.Y / fN, pos.Z / fN);
 			
 			// The height ratio is the mean of the parents' ratios, so ratios 1.0 and 1.2 give 1.1.
 			double h = (p1.H / p1.nH + p2.H / p2.nH) / 2;
@@ -102,9 +101,8 @@ namespace PData
 		
 		public Node(Node p1, Node p2)
 		{
-			var self = this;
 			InitNode();
-			self.Init(p1, p2);
+			Init(p1, p2);
 		}
 		
 		/// <summary>
@@ -141,9 +139,8 @@ namespace PData
 		
 		public Node(double dX, double dY, double dZ)
 		{
-			Node self = this;
 			InitNode();
-			self.Init(dX, dY, dZ);
+			Init(dX, dY, dZ);
 			// H is nH scaled by 2 to the power of Rand(0.2). A Rand result of 0 gives h = 1.
 			H = nH * _sys.Power(2, GData.GData.Rand(0.2));
 			double h = H / nH;
