@@ -29,14 +29,12 @@ namespace Data
             GData.Camera.RotX += (float)((GData.GData.WindowWidth / 2.0 - P.X) * 0.003);
             GData.Camera.RotY -= (float)((GData.GData.WindowHeight / 2.0 - P.Y) * 0.003);
             // Keeps RotX in [-pi, pi] so it cannot grow without bound.
-            while (true)
+            while (GData.Camera.RotX > System.Math.PI)
             {
-                if (!(GData.Camera.RotX > System.Math.PI)) break;
                 GData.Camera.RotX -= 2 * (float)System.Math.PI;
             }
-            while (true)
+            while (GData.Camera.RotX < -System.Math.PI)
             {
-                if (!(GData.Camera.RotX < -System.Math.PI)) break;
                 GData.Camera.RotX += 2 * (float)System.Math.PI;
             }
             // Clamps pitch just under pi/2 so the view never lines up with the (0,1,0) up vector,
